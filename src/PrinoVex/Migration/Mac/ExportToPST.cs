@@ -1,0 +1,421 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+using System.Diagnostics;
+using Redemption;
+
+namespace PrinoVex.Migration.Mac
+{
+    /// <summary>
+    /// Create Pst
+    /// </summary>
+    internal class ExportToPST
+    {
+        /// <summary>
+        /// Delegate declaration
+        /// </summary>
+        /// <param name="updateObj"></param>
+        public delegate void OnStatusUpdate(StatusUpdate updateObj);
+
+        /// <summary>
+        /// Event declaration
+        /// </summary>
+        public event OnStatusUpdate StatusUpdate;
+
+        public string m_strAttachmentPath;
+        string m_strOLMName;
+        string m_strOlmFolderPath;
+
+        /// <summary>
+        /// Result slot of getFolderInstance. It is set only on a match, so createFolders resets it
+        /// to null before each search.
+        /// </summary>
+        Redemption.RDOFolder m_objCurrFolder = null;
+
+
+        public static int m_siAttachCnt = 0;
+
+        #region Declare Redemption Data members
+        private RDOSession m_objRDOSession;
+        private RDOPstStore m_objDestPstStore;
+        private RDOFolder m_objDestFolder;
+        private RDOFolder m_objParentFolder;
+        #endregion
+
+        private string m_StrPstName;
+        private string m_StrPstPath;
+
+        ZipReader oZipReader = null;
+
+        public ExportToPST()
+        {
+            m_StrPstName = "";
+            m_StrPstPath = "";
+            this.oZipReader = new ZipReader();
+        }
+
+        /// <summary>
+        /// Errors are logged, not rethrown. FinalMethod always runs, saving the store and logging
+        /// off when a session exists.
+        /// </summary>
+        public void convertOlmToPst(string p_strSourceOlmPath, string p_strPathToSave)
+        {
+            try
+            {
+                // Used as the PST file and display name, so it must be set before
+                // createRDOSession.
+                m_strOLMName = Path.GetFileNameWithoutExtension(p_strSourceOlmPath);
+
+                createRDOSession(p_strSourceOlmPath, p_strPathToSave);
+            }
+            catch (Exception ex)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST Class -> convertOlmToPst :: " + ex.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
+            finally
+            {
+                FinalMethod();
+            }
+        }
+
+        #region Create Redemption Session.( Create New PST / Append Existing PST, Create Folder, Folder export to PST )
+        internal void createRDOSession(string p_strSourceOlmPath, string p_strPathToSave)
+        {
+            try
+            {
+                // The session must exist before createNewPST, which opens the store through it.
+                m_objRDOSession = new RDOSession();
+
+                // Create New PST at Specified Path.
+                createNewPST(p_strPathToSave, m_strOLMName, true);
+
+                // Subscribed before ReadZip so that updates raised while reading reach the GUI.
+                oZipReader.StatusUpdate += new ZipReader.OnStatusUpdate(oZipReader_StatusUpdate);
+
+                oZipReader.ReadZip(p_strSourceOlmPath, m_strOlmFolderPath, m_objDestPstStore.IPMRootFolder, p_strPathToSave);
+            }
+            catch (Exception ex)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST Class -> createRDOSession :: " + ex.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
+        }
+
+        // Receives Mail Export Details from ZipReader
+        private void oZipReader_StatusUpdate(StatusUpdate updateObj)
+        {
+            //  Send Status To GUI
+            if (StatusUpdate != null)
+            {
+                // Called synchronously on the thread that raised the ZipReader event, and the GUI
+                // receives the same object.
+                StatusUpdate(updateObj);
+            }
+        }
+        #endregion
+
+        #region Release Redemption Session
+        public void FinalMethod()
+        {
+            try
+            {
+                // The store is saved before the session logs off. Any exception skips the
+                // remaining steps and is only logged.
+                if (m_objRDOSession != null)
+                {
+                    // Save PST
+                    m_objDestPstStore.Save();
+
+                    // Do a garbage collection so all resources are released
+                    GC.Collect();
+
+                    // Logoff session.
+                    m_objRDOSession.Logoff();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST Class -> FinalMethod() :: " + ex.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
+        }
+        #endregion
+
+        #region Creates folder at Pst
+
+        /// <summary>
+        /// Maps "Trash" to "Deleted Items". Parent id 0 finds or adds a folder under oParent, or
+        /// under the IPM root when oParent is null. A positive id builds the whole backslash path
+        /// from the IPM root. A negative id returns the previous m_objDestFolder unchanged, as does
+        /// an error.
+        /// </summary>
+        private RDOFolder createMailTypeFolders(int p_iParentId, string p_strFolderName, string p_strFolderPath, RDOFolder oParent)
+        {
+            try
+            {
+                string strFolderName = p_strFolderName;
+
+                if (strFolderName == "Trash")
+                {
+                    strFolderName = "Deleted Items";
+                }
+
+                if (p_iParentId == 0)
+                {
+                    if (oParent != null)
+                    {
+                        m_objDestFolder = createFolders(oParent, strFolderName, 6);
+                    }
+                    else
+                    {
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderName, 6);
+                    }
+
+                    // Fallback when createFolders yields null: the folder is added straight under
+                    // the IPM root.
+                    if (m_objDestFolder == null)
+                    {
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, 6);
+                    }
+                }
+                else if (p_iParentId > 0)
+                {
+                    string strFolderPath = null;
+
+                    m_objParentFolder = null;
+
+                    strFolderPath = p_strFolderPath;
+
+                    // Replace hits every occurrence, so "Inbox\Trash" becomes "Inbox\Deleted
+                    // Items" and "OldTrash" becomes "OldDeleted Items".
+                    if (strFolderPath.Contains("Trash"))
+                        strFolderPath = strFolderPath.Replace("Trash", "Deleted Items");
+
+                    m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderPath, 6);
+
+                    return m_objDestFolder;
+                }
+
+                return m_objDestFolder;
+            }
+            catch (Exception e)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST class -> createMailTypeFolders() :  On " + e.StackTrace + e.Message);
+            }
+
+            return m_objDestFolder;
+        }
+
+        // Create Folder and Sub-Folder with specified path of PST which is Opened with PST_WRITE and PST_RW access.
+        private RDOFolder createFolders(RDOFolder p_objRootFolder, string p_strFolderPath, int p_iFolderType)
+        {
+            // Walks the backslash path, reusing the existing folder at each level or adding one,
+            // and returns the deepest folder reached, even after an error. For "Inbox\Work" it
+            // searches "\\\Inbox", then "\\\Inbox\Work". These match FolderPath values
+            // "\\Store\Inbox" and "\\Store\Inbox\Work" once the store name is stripped.
+            RDOFolder m_objRootFolder = null;
+            string strSubFolderPath = @"\\";
+
+            try
+            {
+                m_objRootFolder = p_objRootFolder;
+
+
+                string[] strArr;
+                string strTest;
+
+                strArr = p_strFolderPath.Split('\\');
+
+                int i = 0;
+
+                for (i = 0; i < strArr.Length; i++)
+                {
+                    // Reset so that the match from the previous segment is not taken for this one.
+                    m_objCurrFolder = null;
+
+                    strTest = strArr[i].ToString();
+
+                    strSubFolderPath = strSubFolderPath + "\\" + strTest;
+
+                    // Searches the whole tree from the original root, so the accumulated path, not
+                    // the current parent, decides the match.
+                    getFolderInstance(p_objRootFolder, strTest, strSubFolderPath);
+
+
+                    if (m_objCurrFolder == null)
+                    {
+                        m_objCurrFolder = m_objRootFolder.Folders.Add(strTest, p_iFolderType);
+                    }
+
+                    m_objRootFolder = m_objCurrFolder;
+                }
+            }
+            catch (Exception e)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST class -> createFolders() : " + e.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + e.StackTrace);
+            }
+
+            return m_objRootFolder;
+        }
+
+        /// <summary>
+        /// Depth-first search that sets m_objCurrFolder when both the name and the path, less the
+        /// store name, match ignoring case. It never clears the field.
+        /// </summary>
+        public void getFolderInstance(RDOFolder p_objFolder, string f_strFolderToSearch, string f_strFolderPath)
+        {
+            try
+            {
+                int intNoOfFolder = p_objFolder.Folders.Count;
+
+                // Redemption folder collections are indexed from 1.
+                for (int i = 1; i <= intNoOfFolder; i++)
+                {
+                    RDOFolder2 objCurrFolder = (RDOFolder2)p_objFolder.Folders[i];
+
+                    string strFolderPath = objCurrFolder.FolderPath;
+
+                    // Removes every occurrence of the store name, including any inside folder
+                    // names.
+                    strFolderPath = strFolderPath.Replace(m_objDestPstStore.Name, "");
+                    // Turns %2F back into "/" so that names containing slashes compare equal to
+                    // the requested path.
+                    strFolderPath = strFolderPath.Replace("%2F", "/");
+
+                    if (objCurrFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) &&
+                         strFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase))
+                    {
+                        m_objCurrFolder = objCurrFolder;
+
+                        break;
+                    }
+
+                    if (objCurrFolder.Folders.Count > 0)
+                    {
+                        getFolderInstance(objCurrFolder, f_strFolderToSearch, f_strFolderPath);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageClass.m_objLogFile.Error(" ExportToPST -> getFolderInstance() : " + ex.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
+        }
+
+        #endregion
+
+        #region Creates PST at Specified Path
+        private void createNewPST(string p_strDestPstPath, string p_strOLMName, bool p_bIsUnicode)
+        {
+            try
+            {
+                string strPstName = p_strOLMName;
+                // For "C:\Out" and "Mail" this gives "C:\Out\Mail.pst". If that exists,
+                // "Mail(1).pst" is tried, and so on.
+                string strPstPath = Path.Combine(p_strDestPstPath, p_strOLMName + ".pst");
+
+                if (File.Exists(strPstPath))
+                {
+                    strPstName = getNewPstName(p_strDestPstPath, strPstName);
+
+                    strPstPath = Path.Combine(p_strDestPstPath, strPstName + ".pst");
+                }
+
+                createPST(p_bIsUnicode, strPstName, strPstPath);
+            }
+            catch (Exception e)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST class -> createNewPST():  On " + e.StackTrace + e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Returns the first free name from name(1) to name(99). If all of them exist, the loop
+        /// ends and name(99) is returned even though that file exists.
+        /// </summary>
+        private string getNewPstName(string p_strDestPath, string p_strPstName)
+        {
+            string strPstName = null;
+
+            try
+            {
+                for (int i = 1; i < 100; i++)
+                {
+                    strPstName = null;
+                    strPstName = p_strPstName + "(" + i + ")";
+
+                    if (!File.Exists(Path.Combine(p_strDestPath, strPstName + ".pst")))
+                    {
+                        break;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST class -> getNewPstName():  On " + e.StackTrace + e.Message);
+            }
+
+            return strPstName;
+        }
+
+        /// <summary>
+        /// Creates PST, if specified PST is not exists.
+        /// </summary>
+        /// <param name="p_bIsUnicode"></param>
+        /// <param name="f_strPstName"></param>
+        /// <param name="f_strPstPath"></param>
+        private void createPST(bool p_bIsUnicode, string f_strPstName, string f_strPstPath)
+        {
+            try
+            {
+                // The initial 1 is always replaced below.
+                int siPSTUniCodeFormat = 1;
+
+                if (p_bIsUnicode == false)
+                {
+                    siPSTUniCodeFormat = 3;
+                }
+                else
+                {
+                    siPSTUniCodeFormat = 2;
+                }
+
+                // Recorded before logon, so MessageClass.strCreatedPSTPath is set even when
+                // opening the store fails.
+                this.m_StrPstPath = f_strPstPath;
+                MessageClass.strCreatedPSTPath = m_StrPstPath;
+                this.m_StrPstName = f_strPstName;
+
+                try
+                {
+                    m_objDestPstStore = m_objRDOSession.LogonPstStore(f_strPstPath, siPSTUniCodeFormat, f_strPstName, null, null);
+                    m_objDestPstStore.ValidateIPMTree();
+                }
+                catch
+                {
+                    // Fallback when opening the PST directly fails: log the session on, then add
+                    // the PST as a store with format 2 and an empty name.
+                    m_objRDOSession.Logon(null, null, null, null, null, null);
+                    m_objDestPstStore = m_objRDOSession.Stores.AddPSTStore(f_strPstPath, 2, "");
+                }
+                // Deletes every top-level folder under the IPM root, including any already in an
+                // existing file at this path.
+                foreach (RDOFolder item in m_objDestPstStore.IPMRootFolder.Folders)
+                {
+                    item.Delete();
+                }
+                m_objDestPstStore.Save();
+            }
+            catch (Exception e)
+            {
+                MessageClass.m_objLogFile.Error("ExportToPST class -> createPST():  On " + e.StackTrace + e.Message);
+            }
+        }
+
+        #endregion
+    }
+}
