@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Redemption;
 using PrinoVex.Gadgets;
-using PDFView;
 
 namespace PrinoVex.Migration.Mac
 {

@@ -227,7 +227,7 @@ namespace PrinoVex.Migration.Mac
             p_ContactItem = (RDOContactItem)p_Item.Add(p_oContactFolder.DefaultItemType);
             p_ContactItem.FullName = RetrieveGroupProperties("OPFGroupCopyDisplayName", p_Element);
             //Adding members to the Group 
-            XmlNodeList oDistMembers = p_Element.SelectNodes("//OPFGroupCopyMemberList//emailAddress");
+            XmlNodeList oDistMembers = p_Element.Clone().SelectNodes("//OPFGroupCopyMemberList//emailAddress");
             
             foreach (XmlNode oMember in oDistMembers)
             {
@@ -561,7 +561,7 @@ namespace PrinoVex.Migration.Mac
                 //Adding members to the Group 
                 XmlNodeList oDistMembers = null;
 
-                oDistMembers = p_Element.SelectNodes("//OPFGroupCopyMemberList//emailAddress");
+                oDistMembers = p_Element.Clone().SelectNodes("//OPFGroupCopyMemberList//emailAddress");
 
 
 
@@ -1305,9 +1305,9 @@ namespace PrinoVex.Migration.Mac
             p_objDistList.Categories = RetrieveGroupProperties("OPFGroupCopyCategoryList", oDistListElement);
             p_objDistList.DLName = RetrieveGroupProperties("OPFGroupCopyDisplayName", oDistListElement);
             
-            // The XPath starts with "//", so the search covers the whole document and every group
-            // gets all members from all groups.
-            XmlNodeList oDistMembers = oDistListElement.SelectNodes("//OPFGroupCopyMemberList//emailAddress");
+            // The XPath starts with "//", so it runs on a clone of the group, which keeps the search
+            // to this group's own members.
+            XmlNodeList oDistMembers = oDistListElement.Clone().SelectNodes("//OPFGroupCopyMemberList//emailAddress");
 
          
             foreach (XmlNode oMember in oDistMembers)
@@ -2272,12 +2272,14 @@ namespace PrinoVex.Migration.Mac
                            
                             
                                 // This marks the start of the central directory; the current entry
-                                // ends here and the scan loop stops after this chunk.
+                                // ends here, the stream moves back to it and the scan loop stops.
                                 if (strHex.Contains("504B0102"))//End of file - Signature 1
                                 {
                                     // Restrict data - read from current file pointer position to last occurance of "End of file Signature 1"
                                     // and not all what is read already. 
                                     strHex = strHex.Substring(0, strHex.IndexOf("504B0102"));
+                                    zipFile.Seek((iReadBytes - (strHex.Length / 2)) * -1, SeekOrigin.Current);
+                                    iReadBytes = strHex.Length / 2;
                                     bFileBlockFound = true;
                                 }
 
@@ -2311,8 +2313,8 @@ namespace PrinoVex.Migration.Mac
                             }
                         }
 
-                        // When the scan stops on the central directory or at end of file, no seek
-                        // back is done, so EndOffset is the position after the last chunk read.
+                        // When the scan stops at end of file, no seek back is done, so EndOffset
+                        // is the end of the file; on the central directory it is its signature.
                         zipEntry.Header.EndOffset = zipFile.Position;
                         // Returns to the start of the data so that the span between the two
                         // offsets can be read or skipped.
@@ -2391,6 +2393,8 @@ namespace PrinoVex.Migration.Mac
                                 // Restrict data - read from current file pointer position to last occurance of "End of file Signature 1"
                                 // and not all what is read already. 
                                 strHex = strHex.Substring(0, strHex.IndexOf("504B0102"));
+                                zipFile.Seek((iReadBytes - (strHex.Length / 2)) * -1, SeekOrigin.Current);
+                                iReadBytes = strHex.Length / 2;
                                 bFileBlockFound = true;
                             }
                             if (strHex.Contains("504B0304"))//End of file - Signature 2
