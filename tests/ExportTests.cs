@@ -12,10 +12,15 @@ namespace PrinoVex.Migration.Mac.Tests
     /// <summary>
     /// Each test writes an .olm archive and converts it as ExportControl's worker does.
     /// </summary>
-    public class ExportTests
+    public class ExportTests : IDisposable
     {
         const string Contacts = "Local/Address Book/Contacts.xml", Groups = "Local/Address Book/Groups.xml";
         readonly string m_strDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+
+        public void Dispose()
+        {
+            Directory.Delete(m_strDir, true);
+        }
 
         static string Contact(string p_strFirst, string p_strMiddle, string p_strLast, string p_strEmail, string p_strExtra = "")
         {

@@ -161,6 +161,7 @@ namespace PrinoVex.Migration.Mac
             this.pnlSecondRow.Controls.Add(this.btnBrowse);
             this.pnlSecondRow.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlSecondRow.Name = "pnlSecondRow";
+            this.pnlSecondRow.Size = new System.Drawing.Size(634, 30);
             // 
             // label1
             // 
@@ -195,6 +196,7 @@ namespace PrinoVex.Migration.Mac
             this.pnlThirdRow.Controls.Add(this.btnDestination);
             this.pnlThirdRow.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlThirdRow.Name = "pnlThirdRow";
+            this.pnlThirdRow.Size = new System.Drawing.Size(634, 30);
             // 
             // label8
             // 
@@ -441,6 +443,7 @@ namespace PrinoVex.Migration.Mac
             this.pnlBottom.Controls.Add(this.btnOK);
             this.pnlBottom.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlBottom.Name = "pnlBottom";
+            this.pnlBottom.Size = new System.Drawing.Size(634, 40);
             // 
             // btnExport
             // 
