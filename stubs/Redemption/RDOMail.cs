@@ -260,11 +260,11 @@ namespace Redemption
     }
 
     /// <summary>
-    /// A message's attachments: the file's bytes are taken at once, as the caller deletes the file.
+    /// A message's attachments, by their display names.
     /// </summary>
     public class RDOAttachments
     {
-        internal List<KeyValuePair<object, byte[]>> m_lstAttachments = new List<KeyValuePair<object, byte[]>>();
+        internal List<object> m_lstAttachments = new List<object>();
 
         public int Count
         {
@@ -273,7 +273,7 @@ namespace Redemption
 
         public void Add(string p_strPath, int p_iType, int p_iPosition, object p_oDisplayName)
         {
-            m_lstAttachments.Add(new KeyValuePair<object, byte[]>(p_oDisplayName, File.ReadAllBytes(p_strPath)));
+            m_lstAttachments.Add(p_oDisplayName);
         }
     }
 }
