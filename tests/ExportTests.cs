@@ -81,11 +81,13 @@ namespace PrinoVex.Migration.Mac.Tests
             return strPath;
         }
 
-        string Convert(string p_strOption, string p_strOlm)
+        /// <summary>
+        /// Converts into m_strDir as ExportControl's worker does, with the target format set.
+        /// </summary>
+        void ConvertOlm(string p_strOption, string p_strOlm)
         {
             MessageClass.strOptionSelected = p_strOption;
             new ExportToPST().convertOlmToPst(p_strOlm, m_strDir);
-            return m_strDir;
         }
 
         static List<string[]> ReadCsv(string p_strPath)
@@ -100,7 +102,7 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void OlmToPst_WritesContactsAndEachGroupWithOnlyItsMembers()
         {
-            Convert("OLMTOPST", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
+            ConvertOlm("OLMTOPST", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
 
             XElement oFolder = XDocument.Load(Path.Combine(m_strDir, "book.pst")).Root.Elements("folder").Single();
             Assert.Equal("Contact", (string)oFolder.Attribute("name"));
@@ -119,7 +121,7 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void OlmToCsv_WritesContactRowsAndAMemberRowForEachGroupMember()
         {
-            Convert("OLMTOCSV", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
+            ConvertOlm("OLMTOCSV", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
 
             List<string[]> lstContacts = ReadCsv(Path.Combine(m_strDir, "book.csv"));
             string[] arrHeader = lstContacts[0];
@@ -136,7 +138,7 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void OlmToVCard_WritesACardForEachContactAndAFolderOfMemberCardsForEachGroup()
         {
-            Convert("OLMTOVCARD", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
+            ConvertOlm("OLMTOVCARD", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
 
             string strAnn = File.ReadAllText(Path.Combine(m_strDir, "AnnLee.vcf"));
             Assert.Contains("N:Lee;Ann;;;", strAnn);
@@ -151,7 +153,7 @@ namespace PrinoVex.Migration.Mac.Tests
         public void Trial_ConvertsOnlyTheFirstFifteenContacts()
         {
             string strContacts = "<contacts>" + string.Concat(Enumerable.Range(1, 20).Select(i => Contact("N" + i, "", "", i + "@x.org"))) + "</contacts>";
-            Convert("OLMTOPST", WriteOlm(Contacts, strContacts));
+            ConvertOlm("OLMTOPST", WriteOlm(Contacts, strContacts));
 
             var lstNames = XDocument.Load(Path.Combine(m_strDir, "book.pst")).Descendants("item").Select(o => (string)o.Element("FullName"));
             Assert.Equal(Enumerable.Range(1, 15).Select(i => "N" + i), lstNames);
@@ -161,8 +163,8 @@ namespace PrinoVex.Migration.Mac.Tests
         public void SecondRunIntoTheSameFolder_WritesANumberedStore()
         {
             string strOlm = WriteOlm(Contacts, BookContacts);
-            Convert("OLMTOPST", strOlm);
-            Convert("OLMTOPST", strOlm);
+            ConvertOlm("OLMTOPST", strOlm);
+            ConvertOlm("OLMTOPST", strOlm);
 
             Assert.Equal(Path.Combine(m_strDir, "book(1).pst"), MessageClass.strCreatedPSTPath);
             Assert.Equal(2, XDocument.Load(MessageClass.strCreatedPSTPath).Descendants("item").Count());
@@ -171,7 +173,7 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void ArchiveWithoutContacts_ConvertsNothing()
         {
-            Convert("OLMTOCSV", WriteOlm(Groups, BookGroups));
+            ConvertOlm("OLMTOCSV", WriteOlm(Groups, BookGroups));
 
             Assert.Empty(XDocument.Load(Path.Combine(m_strDir, "book.pst")).Root.Elements());
             Assert.Equal(new[] { "book.olm", "book.pst" }, Directory.GetFiles(m_strDir).Select(Path.GetFileName).OrderBy(s => s));
