@@ -57,7 +57,10 @@ namespace FarsiLibrary.Win
             {
                 // renderer is read only here, so it must be non-null whenever IsMouseOver is true.
                 highColor = renderer.ColorTable.ButtonSelectedHighlight;
-                g.FillRectangle(new SolidBrush(highColor), crossRect);
+                using (SolidBrush b = new SolidBrush(highColor))
+                {
+                    g.FillRectangle(b, crossRect);
+                }
                 Rectangle rectHigh = crossRect;
                 // Shrunk by one because DrawRectangle outlines one pixel beyond Width and Height.
                 rectHigh.Width -= 1;
