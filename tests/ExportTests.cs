@@ -16,6 +16,7 @@ namespace PrinoVex.Migration.Mac.Tests
     {
         const string Contacts = "Local/Address Book/Contacts.xml", Groups = "Local/Address Book/Groups.xml";
         readonly string m_strDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        bool m_bDescriptors;
 
         public void Dispose()
         {
@@ -32,7 +33,7 @@ namespace PrinoVex.Migration.Mac.Tests
         static readonly string BookContacts = "<contacts>" + Contact("Ann", "", "Lee", "ann@x.org",
             "<OPFContactCopyEmailAddressList1><contactEmailAddress OPFContactEmailAddressAddress='ann@home.org'/></OPFContactCopyEmailAddressList1>"
             + "<OPFContactCopyBirthday>1980-02-03</OPFContactCopyBirthday><OPFContactCopyCellPhone>555-0101</OPFContactCopyCellPhone>"
-            + "<OPFContactCopyBusinessCompany>Acme, Inc.</OPFContactCopyBusinessCompany>") + Contact("Bob", "J", "Kay", "bob@x.org") + "</contacts>";
+            + "<OPFContactCopyBusinessCompany>Acme, Inc.</OPFContactCopyBusinessCompany><OPFContactCopyBusinessCountry>Peru</OPFContactCopyBusinessCountry>") + Contact("Bob", "J", "Kay", "bob@x.org") + "</contacts>";
 
         static readonly string BookGroups = "<groups>"
             + "<group><OPFGroupCopyDisplayName>Team</OPFGroupCopyDisplayName><OPFGroupCopyMemberList>"
@@ -42,7 +43,8 @@ namespace PrinoVex.Migration.Mac.Tests
             + "<emailAddress OPFContactEmailAddressName='Carl' OPFContactEmailAddressAddress='carl@x.org'/></OPFGroupCopyMemberList></group></groups>";
 
         /// <summary>
-        /// Writes a stored zip (method 0, no data descriptor) of the name and text pairs given.
+        /// Writes a stored zip (method 0) of the name and text pairs given. With m_bDescriptors, each
+        /// entry's data is followed by a data descriptor, as a streaming writer leaves it.
         /// </summary>
         string WriteOlm(params string[] p_arrEntries)
         {
@@ -66,12 +68,16 @@ namespace PrinoVex.Migration.Mac.Tests
                     oDir.Write((short)20);
                     foreach (BinaryWriter oOut in new[] { oZip, oDir })
                     {
-                        oOut.Write((short)20); oOut.Write(0); oOut.Write(0);
+                        oOut.Write((short)20); oOut.Write(m_bDescriptors ? 8 : 0); oOut.Write(0);
                         oOut.Write(~iCrc); oOut.Write(arrData.Length); oOut.Write(arrData.Length);
                         oOut.Write((short)arrName.Length); oOut.Write((short)0);
                     }
                     oDir.Write(new byte[10]); oDir.Write(iOffset); oDir.Write(arrName);
                     oZip.Write(arrName); oZip.Write(arrData);
+                    if (m_bDescriptors)
+                    {
+                        oZip.Write(0x08074b50); oZip.Write(~iCrc); oZip.Write(arrData.Length); oZip.Write(arrData.Length);
+                    }
                 }
                 int iStart = (int)oZip.BaseStream.Position, iCount = p_arrEntries.Length / 2;
                 oZip.Write(oCentral.ToArray());
@@ -102,7 +108,8 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void OlmToPst_WritesContactsAndEachGroupWithOnlyItsMembers()
         {
-            ConvertOlm("OLMTOPST", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
+            // The first entry's data holds a local header signature; its size comes from its header.
+            ConvertOlm("OLMTOPST", WriteOlm("Local/a.bin", "xPK\u0003\u0004y", Contacts, BookContacts, Groups, BookGroups));
 
             XElement oFolder = XDocument.Load(Path.Combine(m_strDir, "book.pst")).Root.Elements("folder").Single();
             Assert.Equal("Contact", (string)oFolder.Attribute("name"));
@@ -112,6 +119,7 @@ namespace PrinoVex.Migration.Mac.Tests
             Assert.Equal(new[] { "ann@home.org", "" }, arrContacts.Select(o => (string)o.Element("Email2Address")));
             Assert.Equal(new DateTime(1980, 2, 3), (DateTime)arrContacts[0].Element("Birthday"));
             Assert.Equal("555-0101", (string)arrContacts[0].Element("MobileTelephoneNumber"));
+            Assert.Equal("Peru", (string)arrContacts[0].Element("BusinessAddressCountry"));
 
             var lstGroups = oFolder.Elements("item").Where(o => (string)o.Attribute("type") == "RDODistListItem")
                 .Select(o => (string)o.Element("DLName") + ": " + string.Join(";", o.Elements("member").Select(m => (string)m.Attribute("name") + " <" + (string)m.Attribute("address") + ">")));
@@ -138,6 +146,7 @@ namespace PrinoVex.Migration.Mac.Tests
         [Fact]
         public void OlmToVCard_WritesACardForEachContactAndAFolderOfMemberCardsForEachGroup()
         {
+            m_bDescriptors = true;
             ConvertOlm("OLMTOVCARD", WriteOlm(Contacts, BookContacts, Groups, BookGroups));
 
             string strAnn = File.ReadAllText(Path.Combine(m_strDir, "AnnLee.vcf"));
@@ -160,7 +169,7 @@ namespace PrinoVex.Migration.Mac.Tests
         }
 
         [Fact]
-        public void SecondRunIntoTheSameFolder_WritesANumberedStore()
+        public void LaterRunsIntoTheSameFolder_WriteTheNextFreeNumberedStore()
         {
             string strOlm = WriteOlm(Contacts, BookContacts);
             ConvertOlm("OLMTOPST", strOlm);
@@ -168,6 +177,24 @@ namespace PrinoVex.Migration.Mac.Tests
 
             Assert.Equal(Path.Combine(m_strDir, "book(1).pst"), MessageClass.strCreatedPSTPath);
             Assert.Equal(2, XDocument.Load(MessageClass.strCreatedPSTPath).Descendants("item").Count());
+
+            for (int i = 2; i < 100; i++)
+                File.WriteAllText(Path.Combine(m_strDir, "book(" + i + ").pst"), "kept");
+            ConvertOlm("OLMTOPST", strOlm);
+            Assert.Equal(Path.Combine(m_strDir, "book(100).pst"), MessageClass.strCreatedPSTPath);
+            Assert.Equal("kept", File.ReadAllText(Path.Combine(m_strDir, "book(99).pst")));
+        }
+
+        [Fact]
+        public void ArchiveOpenElsewhere_IsReadWhileOthersMayRead_AndFailsTheExportWhenLocked()
+        {
+            string strOlm = WriteOlm(Contacts, BookContacts);
+            using (new FileStream(strOlm, FileMode.Open, FileAccess.Read, FileShare.Read))
+                ConvertOlm("OLMTOCSV", strOlm);
+            Assert.Equal(3, ReadCsv(Path.Combine(m_strDir, "book.csv")).Count);
+
+            using (new FileStream(strOlm, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.ThrowsAny<IOException>(() => ConvertOlm("OLMTOPST", strOlm));
         }
 
         [Fact]

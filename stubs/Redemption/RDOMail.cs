@@ -121,6 +121,7 @@ namespace Redemption
         public string BusinessAddressCity { get { return Text(); } set { Set(value); } }
         public string BusinessAddressState { get { return Text(); } set { Set(value); } }
         public string BusinessAddressPostalCode { get { return Text(); } set { Set(value); } }
+        public string BusinessAddressCountry { get { return Text(); } set { Set(value); } }
         public string HomeAddressStreet { get { return Text(); } set { Set(value); } }
         public string HomeAddressCity { get { return Text(); } set { Set(value); } }
         public string HomeAddressState { get { return Text(); } set { Set(value); } }
@@ -151,7 +152,7 @@ namespace Redemption
             AddLine(sbCard, "TEL;TYPE=CELL", MobileTelephoneNumber);
             AddLine(sbCard, "TEL;TYPE=PAGER", PagerNumber);
             AddLine(sbCard, "TEL;TYPE=X-ASSISTANT", AssistantTelephoneNumber);
-            AddLine(sbCard, "ADR;TYPE=WORK", ";;" + Esc(BusinessAddressStreet) + ";" + Esc(BusinessAddressCity) + ";" + Esc(BusinessAddressState) + ";" + Esc(BusinessAddressPostalCode) + ";", false);
+            AddLine(sbCard, "ADR;TYPE=WORK", ";;" + Esc(BusinessAddressStreet) + ";" + Esc(BusinessAddressCity) + ";" + Esc(BusinessAddressState) + ";" + Esc(BusinessAddressPostalCode) + ";" + Esc(BusinessAddressCountry), false);
             AddLine(sbCard, "ADR;TYPE=HOME", ";;" + Esc(HomeAddressStreet) + ";" + Esc(HomeAddressCity) + ";" + Esc(HomeAddressState) + ";" + Esc(HomeAddressPostalCode) + ";" + Esc(HomeAddressCountry), false);
             AddLine(sbCard, "BDAY", Day(Birthday));
             AddLine(sbCard, "X-ANNIVERSARY", Day(Anniversary));

@@ -163,10 +163,9 @@ namespace PrinoVex.Migration.Mac
                 string sPathToSave = System.IO.Path.Combine(m_strPathToSave, sFolderName);
                 if (Directory.Exists(sPathToSave))
                 {
-                    // Tries "Name(1)" up to "Name(99)" and takes the first that does not exist. If
-                    // all 99 are taken, the loop ends on "Name(99)" and CreateDirectory reuses
-                    // that existing folder without error.
-                    for (int iForIdx = 1; iForIdx < 100; iForIdx++)
+                    // Tries "Name(1)", "Name(2)" and so on, and takes the first that does not
+                    // exist, so an earlier run's folder is never reused.
+                    for (int iForIdx = 1; ; iForIdx++)
                     {
                         sFolderName = null;
                         sFolderName = MessageClass.strFolderName + '(' + iForIdx + ')';
@@ -208,8 +207,8 @@ namespace PrinoVex.Migration.Mac
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. Exceptions are logged and swallowed, so RunWorkerCompleted
-        /// still reports "Migration Completed" after a failure, because bCancelled is false.
+        /// Runs on a thread-pool thread. Exceptions are logged and rethrown, so RunWorkerCompleted
+        /// finds them in its Error and reports the failure instead of "Migration Completed".
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -226,6 +225,7 @@ namespace PrinoVex.Migration.Mac
             {
                 MessageClass.m_objLogFile.Error("ExportControl Class -> backgroundWorker1_DoWork() :: " + ex.Message);
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                throw;
             }
         }
         /// <summary>
@@ -316,6 +316,12 @@ namespace PrinoVex.Migration.Mac
                 if (bCancelled)
                 {
                     grpControls.Enabled = false;
+                }
+                else if (e.Error != null)
+                {
+                    PrinoVex.Gadgets.Util.ShowAlert(MessageClass.strAppName, "Migration failed: " + e.Error.Message, Choice.OK);
+                    btnOK.Visible = true;
+                    btnOK.Enabled = true;
                 }
                 else
                 {

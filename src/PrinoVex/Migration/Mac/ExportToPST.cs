@@ -56,8 +56,8 @@ namespace PrinoVex.Migration.Mac
         }
 
         /// <summary>
-        /// Errors are logged, not rethrown. FinalMethod always runs, saving the store and logging
-        /// off when a session exists.
+        /// Errors are logged and rethrown, so the caller learns that the export failed. FinalMethod
+        /// always runs, saving the store and logging off when a session exists.
         /// </summary>
         public void convertOlmToPst(string p_strSourceOlmPath, string p_strPathToSave)
         {
@@ -73,6 +73,7 @@ namespace PrinoVex.Migration.Mac
             {
                 MessageClass.m_objLogFile.Error("ExportToPST Class -> convertOlmToPst :: " + ex.Message);
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                throw;
             }
             finally
             {
@@ -100,6 +101,7 @@ namespace PrinoVex.Migration.Mac
             {
                 MessageClass.m_objLogFile.Error("ExportToPST Class -> createRDOSession :: " + ex.Message);
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                throw;
             }
         }
 
@@ -121,12 +123,13 @@ namespace PrinoVex.Migration.Mac
         {
             try
             {
-                // The store is saved before the session logs off. Any exception skips the
-                // remaining steps and is only logged.
+                // The store, when it was opened, is saved before the session logs off. Any
+                // exception skips the remaining steps and is only logged.
                 if (m_objRDOSession != null)
                 {
                     // Save PST
-                    m_objDestPstStore.Save();
+                    if (m_objDestPstStore != null)
+                        m_objDestPstStore.Save();
 
                     // Do a garbage collection so all resources are released
                     GC.Collect();
@@ -188,10 +191,10 @@ namespace PrinoVex.Migration.Mac
 
                     strFolderPath = p_strFolderPath;
 
-                    // Replace hits every occurrence, so "Inbox\Trash" becomes "Inbox\Deleted
-                    // Items" and "OldTrash" becomes "OldDeleted Items".
+                    // Only a whole folder name "Trash" is mapped, as at the top level, so
+                    // "Inbox\Trash" becomes "Inbox\Deleted Items" and "OldTrash" stays.
                     if (strFolderPath.Contains("Trash"))
-                        strFolderPath = strFolderPath.Replace("Trash", "Deleted Items");
+                        strFolderPath = string.Join("\\", strFolderPath.Split('\\').Select(s => s == "Trash" ? "Deleted Items" : s));
 
                     m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderPath, 6);
 
@@ -278,9 +281,9 @@ namespace PrinoVex.Migration.Mac
 
                     string strFolderPath = objCurrFolder.FolderPath;
 
-                    // Removes every occurrence of the store name, including any inside folder
-                    // names.
-                    strFolderPath = strFolderPath.Replace(m_objDestPstStore.Name, "");
+                    // Removes the store name at the head of the path only, not one inside a folder
+                    // name.
+                    strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(m_objDestPstStore.Name), m_objDestPstStore.Name.Length);
                     // Turns %2F back into "/" so that names containing slashes compare equal to
                     // the requested path.
                     strFolderPath = strFolderPath.Replace("%2F", "/");
@@ -334,8 +337,7 @@ namespace PrinoVex.Migration.Mac
         }
 
         /// <summary>
-        /// Returns the first free name from name(1) to name(99). If all of them exist, the loop
-        /// ends and name(99) is returned even though that file exists.
+        /// Returns the first free name from name(1) on, so an existing file is never reused.
         /// </summary>
         private string getNewPstName(string p_strDestPath, string p_strPstName)
         {
@@ -343,7 +345,7 @@ namespace PrinoVex.Migration.Mac
 
             try
             {
-                for (int i = 1; i < 100; i++)
+                for (int i = 1; ; i++)
                 {
                     strPstName = null;
                     strPstName = p_strPstName + "(" + i + ")";
@@ -403,10 +405,11 @@ namespace PrinoVex.Migration.Mac
                     m_objDestPstStore = m_objRDOSession.Stores.AddPSTStore(f_strPstPath, 2, "");
                 }
                 // Deletes every top-level folder under the IPM root, including any already in an
-                // existing file at this path.
-                foreach (RDOFolder item in m_objDestPstStore.IPMRootFolder.Folders)
+                // existing file at this path. The walk runs from the last index down, so a delete
+                // does not shift the folders still to come.
+                for (int i = m_objDestPstStore.IPMRootFolder.Folders.Count; i >= 1; i--)
                 {
-                    item.Delete();
+                    m_objDestPstStore.IPMRootFolder.Folders[i].Delete();
                 }
                 m_objDestPstStore.Save();
             }

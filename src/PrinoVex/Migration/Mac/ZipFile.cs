@@ -53,7 +53,7 @@ namespace PrinoVex.Migration.Mac
         internal ArrayList m_objFileEntry = new ArrayList();
         internal int m_ContactCount = 0;
         /// <summary>
-        /// This keeps its value between appointments in the calendar pass.
+        /// The recurring flag of the appointment being read in the calendar pass.
         /// </summary>
         private string f_strIsRecc;
         private DataTable m_DataTable;
@@ -515,7 +515,7 @@ namespace PrinoVex.Migration.Mac
                         ReadingXMLGroupFieldsVCard(objDistListItems, rdoGroupFolder, ref oDistributionList, distListElement, distListNodeList, objStatus);
                         m_ContactCount++;
                         if (string.IsNullOrEmpty(oDistributionList.FullName) == false)
-                            objStatus.Subject = oDistributionList.FirstName;
+                            objStatus.Subject = oDistributionList.FullName;
                         else
                             objStatus.Subject = "Not Available";
 
@@ -895,7 +895,7 @@ namespace PrinoVex.Migration.Mac
                 p_ContactItem.BusinessHomePage = p_objContactField.BusinessHomePage;
                 p_ContactItem.BusinessTelephoneNumber = p_objContactField.BusinessTelephoneNumber;
                 p_ContactItem.BusinessAddressState= p_objContactField.BusinessAddressState;
-                
+                p_ContactItem.BusinessAddressCountry = p_objContactField.BusinessAddressCountry;
                 p_ContactItem.BusinessAddressStreet = p_objContactField.BusinessAddressStreet;
                 p_ContactItem.Business2TelephoneNumber = p_objContactField.Business2TelephoneNumber;
                 p_ContactItem.JobTitle = p_objContactField.JobTitile;
@@ -927,8 +927,8 @@ namespace PrinoVex.Migration.Mac
             
         }
         /// <summary>
-        /// Every tag is read from within this contact element, except the e-mail addresses, which
-        /// are searched across the whole document.
+        /// Every tag is read from within this contact element; the e-mail addresses are searched
+        /// in a clone of it.
         /// </summary>
         private void ReadingXMLContactFields(XmlElement oContactElement, XmlNode oContactNode, ContactFields p_objContactField)
             {
@@ -951,18 +951,15 @@ namespace PrinoVex.Migration.Mac
                     else
                         p_objContactField.MiddleName = "";
 
-                // The XPath starts with "//", so it searches the whole document from the cloned
-                // node's owner. Every contact gets the first matching address in the file, not its
-                // own.
+                // The XPath starts with "//", so it runs on a clone of the contact, which keeps the
+                // search to this contact's own addresses.
                 XmlNodeList oEmailAddresses1 = oContactNode.Clone().SelectNodes("//OPFContactCopyDefaultEmailAddress//contactEmailAddress");
                 if (oEmailAddresses1 != null)
                     {
                     if (oEmailAddresses1.Count > 0)
                     {
-                        // A missing attribute throws a NullReferenceException here. That ends the
-                        // rest of this reader, and the fields after it keep the previous contact's
-                        // values.
-                        if (oEmailAddresses1[0].Attributes["OPFContactEmailAddressAddress"].Value != null)
+                        // A missing attribute gives an empty address.
+                        if (oEmailAddresses1[0].Attributes["OPFContactEmailAddressAddress"] != null)
                         {
                             p_objContactField.Email1Address = oEmailAddresses1[0].Attributes["OPFContactEmailAddressAddress"].Value;
                         }
@@ -980,7 +977,7 @@ namespace PrinoVex.Migration.Mac
                 {
                     if (oEmailAddresses2.Count > 0)
                     {
-                    if (oEmailAddresses2[0].Attributes["OPFContactEmailAddressAddress"].Value != null)
+                    if (oEmailAddresses2[0].Attributes["OPFContactEmailAddressAddress"] != null)
                     {
                         p_objContactField.Email2Address = oEmailAddresses2[0].Attributes["OPFContactEmailAddressAddress"].Value;
                     }
@@ -999,7 +996,7 @@ namespace PrinoVex.Migration.Mac
                 {
                     if (oEmailAddresses3.Count > 0)
                     {
-                    if (oEmailAddresses3[0].Attributes["OPFContactEmailAddressAddress"].Value != null)
+                    if (oEmailAddresses3[0].Attributes["OPFContactEmailAddressAddress"] != null)
                     {
                         p_objContactField.Email3Address = oEmailAddresses3[0].Attributes["OPFContactEmailAddressAddress"].Value;
                     }
@@ -1186,7 +1183,8 @@ namespace PrinoVex.Migration.Mac
         
        
         /// <summary>
-        /// Reads the whole archive, then converts the contacts. All errors are logged, not thrown.
+        /// Reads the whole archive, then converts the contacts. An error that reaches this method,
+        /// such as an archive that cannot be opened, is logged and thrown on to the caller.
         /// </summary>
         public void Read()
         {
@@ -1194,10 +1192,10 @@ namespace PrinoVex.Migration.Mac
             BinaryReader zipFileReader = null;
             try
             {
-                // The file is opened with the default share mode for this mode, so a writer
+                // The file is opened for reading only, so a read-only archive opens, while a writer
                 // elsewhere blocks the open. It stays open until the conversion is done, since
                 // attachment copying needs it.
-                zipFile = new FileStream(this.FileName, System.IO.FileMode.Open);
+                zipFile = new FileStream(this.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 this.readLocalHeaderFiles(zipFile, zipFileReader);
                 // Contacts and groups are built only when Contacts.xml was found. Groups.xml alone
                 // produces nothing.
@@ -1211,6 +1209,7 @@ namespace PrinoVex.Migration.Mac
             {
                 MessageClass.m_objLogFile.Error("ZipReader  -> Read()  :: " + ex.Message);
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                throw;
             }
             finally
             {
@@ -1570,10 +1569,11 @@ namespace PrinoVex.Migration.Mac
 
                         if (oCalendarElement.GetElementsByTagName("OPFCalendarEventIsRecurring")[0] != null)
                         {
-                            // The field keeps its value between appointments. One with no
-                            // recurring tag repeats the last value that was read.
+                            // An appointment with no recurring tag is not recurring.
                             f_strIsRecc = RetrieveProperties("OPFCalendarEventIsRecurring", oCalendarElement);
                         }
+                        else
+                            f_strIsRecc = "";
                         if (f_strIsRecc == "1")
                         {
                             recurrencePattern = f_objAppointment.GetRecurrencePattern();
@@ -1631,7 +1631,8 @@ namespace PrinoVex.Migration.Mac
             
             catch (Exception x)
             {
-            
+                MessageClass.m_objLogFile.Error("Zipreader class -> addCalendarToPST() : " + x.Message);
+                MessageClass.m_objLogFile.Error("Stack Strace :: " + x.StackTrace);
             }
         }
 
@@ -1842,15 +1843,15 @@ namespace PrinoVex.Migration.Mac
 
                             String sAttachmentName = null;
                             String sAttachmentUrl = null;
-                            // An attachment with no URL stops the scan for all remaining
-                            // attachments of this document, not just this one.
+                            // An attachment with no URL is skipped, and the scan goes on with the
+                            // next one.
                             if (oAttachment.Attributes["OPFAttachmentURL"] != null)
                             {
                                 sAttachmentUrl = oAttachment.Attributes["OPFAttachmentURL"].Value;
                             }
                             else
                             {
-                                break;
+                                continue;
                             }
                             if (oAttachment.Attributes["OPFAttachmentName"] != null)
                             {
@@ -1926,9 +1927,10 @@ namespace PrinoVex.Migration.Mac
                     // from 1 to Count.
                     RDOFolder2 objRDOFolder = (RDOFolder2)(p_objFolder.Folders.get__Item(iFolderCount));
                     string sDummy = objRDOFolder.FolderPath;
-                    // The store name is removed and "%2F" is turned back into "/", so the path can
-                    // be compared with the caller's path, which has no store part.
-                    sDummy = sDummy.Replace(RootFolder.Store.Name,"");
+                    // The store name at the head of the path is removed, and "%2F" is turned back
+                    // into "/", so the path can be compared with the caller's path, which has no
+                    // store part.
+                    sDummy = sDummy.Remove(sDummy.IndexOf(RootFolder.Store.Name), RootFolder.Store.Name.Length);
                     sDummy = sDummy.Replace("%2F", "/");
 
                     if (objRDOFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase)
@@ -2096,6 +2098,8 @@ namespace PrinoVex.Migration.Mac
                 Directory.CreateDirectory(path);
                 if (EmailAttachmentEntries.Contains(fileName))
                 {
+                    string filePath = null;
+                    FileStream createdTempFile = null;
                     try
                     {
                         AttachmentObject objAttachmentsHolder = (AttachmentObject)EmailAttachmentEntries[fileName];
@@ -2114,9 +2118,9 @@ namespace PrinoVex.Migration.Mac
                             // All copies go to one Temp folder next to the assembly. Two
                             // attachments with the same cleaned name write to the same file in
                             // turn.
-                            string filePath = path + strModifiedFileName;
+                            filePath = path + strModifiedFileName;
 
-                            FileStream createdTempFile = new FileStream(filePath, System.IO.FileMode.Create);
+                            createdTempFile = new FileStream(filePath, System.IO.FileMode.Create);
                             
 
                             long read, bytesToRead, offsetValue;
@@ -2160,6 +2164,12 @@ namespace PrinoVex.Migration.Mac
                     {
                         MessageClass.m_objLogFile.Error("ZipReader Class -> addAttachment() :: " + exc.Message);
                         MessageClass.m_objLogFile.Error("Stack Strace :: " + exc.StackTrace);
+                        // The temporary file of the failed copy is closed and removed as well.
+                        if (createdTempFile != null)
+                        {
+                            createdTempFile.Close();
+                            File.Delete(filePath);
+                        }
                     }
 
                     return true;
@@ -2245,10 +2255,15 @@ namespace PrinoVex.Migration.Mac
                         }
 
                         // Data starts right after the header, the file name and any extra field.
-                        // Entry sizes come from scanning for the next signature, not from
-                        // CompressedSize.
+                        // When the header gives the size (no data descriptor flag), the data is
+                        // CompressedSize bytes long; otherwise its end is found by scanning for the
+                        // next signature.
                         zipEntry.Header.StartOffset = zipFile.Position;
-                        bool bFileEntryFound = false;
+                        bool bFileEntryFound = (zipEntry.Header.GenPurposeFlag & 8) == 0 && zipEntry.Header.CompressedSize >= 0;
+                        if (bFileEntryFound)
+                        {
+                            zipFile.Seek(zipEntry.Header.CompressedSize, SeekOrigin.Current);
+                        }
                         bool bFileBlockFound = false;
                         bool bFileBlockFoundAtEoF = false;
                         while (bFileEntryFound == false)
@@ -2268,6 +2283,9 @@ namespace PrinoVex.Migration.Mac
                             }
                             // Read File Entry node till the specific end of file node 
                             strHex = strHex.Replace("-", "");
+                            // A data descriptor after the data ends the entry as the central
+                            // directory does, so its signature is handled as that one below.
+                            strHex = strHex.Replace("504B0708", "504B0102");
 
                            
                             
@@ -2363,10 +2381,15 @@ namespace PrinoVex.Migration.Mac
                         zipFileReader.ReadBytes((int)zipEntry.Header.ExtraFieldLength);
                     }
 
-                    // Data starts after the header, the name and the extra field. The entry's end
-                    // is found by scanning for the next signature.
+                    // Data starts after the header, the name and the extra field. The header's
+                    // CompressedSize gives the entry's end, unless the data descriptor flag is set;
+                    // then the end is found by scanning for the next signature.
                     zipEntry.Header.StartOffset = zipFile.Position;
-                    bool bFileEntryFound = false;
+                    bool bFileEntryFound = (zipEntry.Header.GenPurposeFlag & 8) == 0 && zipEntry.Header.CompressedSize >= 0;
+                    if (bFileEntryFound)
+                    {
+                        zipFile.Seek(zipEntry.Header.CompressedSize, SeekOrigin.Current);
+                    }
                     bool bFileBlockFound = false;
                     bool bFileBlockFoundAtEoF = false;
                     while (bFileEntryFound == false)
@@ -2386,6 +2409,9 @@ namespace PrinoVex.Migration.Mac
                         }
                         // Read File Entry node till the specific end of file node 
                         strHex = strHex.Replace("-", "");
+                        // A data descriptor after the data ends the entry as the central directory
+                        // does, so its signature is handled as that one below.
+                        strHex = strHex.Replace("504B0708", "504B0102");
                         
                         
                             if (strHex.Contains("504B0102"))//End of file - Signature 1
