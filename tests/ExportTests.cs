@@ -186,15 +186,22 @@ namespace PrinoVex.Migration.Mac.Tests
         }
 
         [Fact]
-        public void ArchiveOpenElsewhere_IsReadWhileOthersMayRead_AndFailsTheExportWhenLocked()
+        public void ArchiveOpenElsewhereForReading_IsStillRead()
         {
             string strOlm = WriteOlm(Contacts, BookContacts);
             using (new FileStream(strOlm, FileMode.Open, FileAccess.Read, FileShare.Read))
                 ConvertOlm("OLMTOCSV", strOlm);
             Assert.Equal(3, ReadCsv(Path.Combine(m_strDir, "book.csv")).Count);
+        }
 
+        [Fact]
+        public void LockedOrCorruptArchive_FailsTheExport()
+        {
+            string strOlm = WriteOlm(Contacts, BookContacts);
             using (new FileStream(strOlm, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                 Assert.ThrowsAny<IOException>(() => ConvertOlm("OLMTOPST", strOlm));
+
+            Assert.ThrowsAny<System.Xml.XmlException>(() => ConvertOlm("OLMTOVCARD", WriteOlm(Contacts, "<contacts><contact>")));
         }
 
         [Fact]

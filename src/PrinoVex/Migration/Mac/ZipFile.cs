@@ -74,8 +74,8 @@ namespace PrinoVex.Migration.Mac
         }
 
         /// <summary>
-        /// On any error in a pass, the message is logged and the rest of that pass, plus the group
-        /// pass after it, is skipped.
+        /// On any error in a pass, the message is logged and thrown on, and the rest of that pass,
+        /// plus the group pass after it, is skipped. An error in a single item is only logged.
         /// </summary>
         public void CreateContacts()
         {
@@ -127,7 +127,7 @@ namespace PrinoVex.Migration.Mac
             {
                 MessageClass.m_objLogFile.Error("ZipReader  -> CreateContacts()  :: " + exep.Message);
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + exep.StackTrace);
-                
+                throw;
             }
             
         }
@@ -209,6 +209,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("ZipReader->CreateGroupCSV() Exception outside forloop :");
                 MessageClass.m_objLogFile.Error("Message: " + Ex.Message);
                 MessageClass.m_objLogFile.Error("StackTrace: " + Ex.StackTrace + "============================================================");
+                throw;
             }
         }
         /// <summary>
@@ -381,6 +382,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("ZipReader->StartConversionToCSV() Exception in method outside forloop :");
                 MessageClass.m_objLogFile.Error("Message: " + Ex.Message);
                 MessageClass.m_objLogFile.Error("StackTrace: " + Ex.StackTrace + "============================================================");
+                throw;
             }
                
 
@@ -540,6 +542,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("ZipReader->CreateGroupVCard() Exception outside forloop :");
                 MessageClass.m_objLogFile.Error("Message: " + Ex.Message);
                 MessageClass.m_objLogFile.Error("StackTrace: " + Ex.StackTrace + "============================================================");
+                throw;
             }
         }
 
@@ -770,6 +773,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("ZipReader->StartConversionToVCard() Exception in method outside for loop :");
                 MessageClass.m_objLogFile.Error("Message: " + Ex.Message);
                 MessageClass.m_objLogFile.Error("StackTrace: " + Ex.StackTrace + "============================================================");
+                throw;
             }
 
             #endregion
@@ -853,6 +857,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("ZipReader->StartConversionToPST() Exception in method outside for loop :");
                 MessageClass.m_objLogFile.Error("Message: " + Ex.Message);
                 MessageClass.m_objLogFile.Error("StackTrace: " + Ex.StackTrace + "============================================================");
+                throw;
             }
 
             #endregion
