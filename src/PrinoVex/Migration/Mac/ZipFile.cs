@@ -2223,18 +2223,18 @@ namespace PrinoVex.Migration.Mac
                 // The BinaryReader wraps the caller's stream and is never closed here, so the
                 // FileStream stays open. The four bytes read are little-endian, so a "PK\x03\x04"
                 // local header reads as 0x04034B50.
-                uint str = zipFileReader.ReadUInt32();
+                uint uiSignature = zipFileReader.ReadUInt32();
                 
                 // Below if loop - i.e. if(FirstTime &&..) works only for opening the first file 
                 // to be added in the OLK14Message/AttachMents folder
                 // Following if is specific to local attachments because e-mail attachements in OLK14Message/Attachments 
                 // as of now are stored as filename.<uniqueid>.file/filename
-                if (FirstTime && str == 0x08074B50)
+                if (FirstTime && uiSignature == ZIP_CONSTANT.ZIP_SPLIT_HEADER)
                 {
                     
                     FirstTime = false;
                     int iSignatureCheck = zipFileReader.ReadInt32();
-                    if (iSignatureCheck == 0x04034B50)//Start of file
+                    if (iSignatureCheck == ZIP_CONSTANT.ZIP_LOCAL_HEADER)//Start of file
                     {
                         zipEntry = new ZipFileEntry();
                         
@@ -2369,7 +2369,7 @@ namespace PrinoVex.Migration.Mac
                 }
 
                 //Read the rest of the file entries 
-                if (str == 0x04034B50)
+                if (uiSignature == ZIP_CONSTANT.ZIP_LOCAL_HEADER)
                 {
                     FirstTime = false;
                     zipEntry = new ZipFileEntry();
@@ -2517,7 +2517,7 @@ namespace PrinoVex.Migration.Mac
                 ZipLocalHeader header = new ZipLocalHeader();
                 // The signature is set to a constant rather than read, because the caller has
                 // already taken those four bytes from the stream.
-                header.Signature = 0x04034b50;
+                header.Signature = ZIP_CONSTANT.ZIP_LOCAL_HEADER;
                 // Fields are read in local-file-header order, little-endian. Each read moves the
                 // stream, so this order must not change.
                 header.Version = zipFileReader.ReadInt16();
