@@ -98,11 +98,6 @@ namespace Redemption
             get { return m_lstFolders[p_iIndex - 1]; }
         }
 
-        public RDOFolder get__Item(int p_iIndex)
-        {
-            return this[p_iIndex];
-        }
-
         public RDOFolder Add(string p_strName, int p_iFolderType)
         {
             RDOFolder oFolder = new RDOFolder2(p_strName, p_iFolderType, m_oParent.Store, m_oParent);

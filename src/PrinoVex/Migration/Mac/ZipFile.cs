@@ -1930,19 +1930,18 @@ namespace PrinoVex.Migration.Mac
                 {
                     // Redemption folder collections are indexed from 1, which is why the loop runs
                     // from 1 to Count.
-                    RDOFolder2 objRDOFolder = (RDOFolder2)(p_objFolder.Folders.get__Item(iFolderCount));
-                    string sDummy = objRDOFolder.FolderPath;
+                    RDOFolder2 objRDOFolder = (RDOFolder2)p_objFolder.Folders[iFolderCount];
+                    string strFolderPath = objRDOFolder.FolderPath;
                     // The store name at the head of the path is removed, and "%2F" is turned back
                     // into "/", so the path can be compared with the caller's path, which has no
                     // store part.
-                    sDummy = sDummy.Remove(sDummy.IndexOf(RootFolder.Store.Name), RootFolder.Store.Name.Length);
-                    sDummy = sDummy.Replace("%2F", "/");
+                    strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(RootFolder.Store.Name), RootFolder.Store.Name.Length);
+                    strFolderPath = strFolderPath.Replace("%2F", "/");
 
                     if (objRDOFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase)
-                        && (sDummy.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase)))
+                        && (strFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase)))
                     {
-                        RDOFolder objRDOFolderRetTypeAdded = (RDOFolder)objRDOFolder;
-                        return objRDOFolderRetTypeAdded;
+                        return (RDOFolder)objRDOFolder;
                     }
                     else
                     {
