@@ -2252,10 +2252,9 @@ namespace PrinoVex.Migration.Mac
                         // Skip the extra field if the zip entry has one
                         if (zipEntry.Header.ExtraFieldLength > 0)
                         {
-                            int iLength = zipEntry.Header.ExtraFieldLength;
                             // The extra field is read and thrown away so that the stream sits at
                             // the start of the entry data.
-                            zipFileReader.ReadBytes((int)zipEntry.Header.ExtraFieldLength);
+                            zipFileReader.ReadBytes(zipEntry.Header.ExtraFieldLength);
                         }
 
                         // Data starts right after the header, the file name and any extra field.
@@ -2355,10 +2354,8 @@ namespace PrinoVex.Migration.Mac
                         }
                         else
                         {
-                            // The array created here is replaced by the ReadBytes result on the
-                            // next line. The length is cast to int, so a single entry must fit in
-                            // an int-sized span.
-                            zipEntry.FileData = new byte[(zipEntry.Header.EndOffset - zipEntry.Header.StartOffset)];
+                            // The length is cast to int, so a single entry must fit in an
+                            // int-sized span.
                             zipEntry.FileData = zipFileReader.ReadBytes((int)(zipEntry.Header.EndOffset - zipEntry.Header.StartOffset));
 
                         }
@@ -2381,8 +2378,7 @@ namespace PrinoVex.Migration.Mac
                     zipEntry.CompressRatio = ((1 - ((float)zipEntry.Header.CompressedSize / (float)zipEntry.Header.UncompressedSize))) * 100;
                     if (zipEntry.Header.ExtraFieldLength > 0)
                     {
-                        int iLength = zipEntry.Header.ExtraFieldLength;
-                        zipFileReader.ReadBytes((int)zipEntry.Header.ExtraFieldLength);
+                        zipFileReader.ReadBytes(zipEntry.Header.ExtraFieldLength);
                     }
 
                     // Data starts after the header, the name and the extra field. The header's
@@ -2464,9 +2460,7 @@ namespace PrinoVex.Migration.Mac
                     }
                     else
                     {
-                        // The byte array is overwritten by ReadBytes straight away. The span is
-                        // cast to int.
-                        zipEntry.FileData = new byte[(zipEntry.Header.EndOffset - zipEntry.Header.StartOffset)];
+                        // The span is cast to int.
                         zipEntry.FileData = zipFileReader.ReadBytes((int)(zipEntry.Header.EndOffset - zipEntry.Header.StartOffset));
                     }
                     
@@ -2491,8 +2485,7 @@ namespace PrinoVex.Migration.Mac
         {
             try
             {
-                byte[] bytes = new byte[fileLength];
-                bytes = zipFileReader.ReadBytes(fileLength);
+                byte[] bytes = zipFileReader.ReadBytes(fileLength);
                 // The name bytes are decoded as UTF-8. Paths use '/' separators, as the exact
                 // matches in readLocalHeaderFiles expect.
                 zipEntry.FileName = Encoding.UTF8.GetString(bytes);
