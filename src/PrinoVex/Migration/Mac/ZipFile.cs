@@ -282,29 +282,27 @@ namespace PrinoVex.Migration.Mac
             return iDataTableRowindex;
         }
 
-        private string Replace(string p_GroupName)
+        private string Replace(string p_Value)
         {            
-            string sFullNameReplaced = "";
             try
             {
                 // Line breaks are removed so that a value stays on one CSV line. Example: "A\r\nB"
                 // becomes "AB". Commas are left in place.
-                if (p_GroupName.Contains("\n"))
+                if (p_Value.Contains("\n"))
                 {
-                    p_GroupName = p_GroupName.Replace("\r", "").Replace("\n", "");
+                    p_Value = p_Value.Replace("\r", "").Replace("\n", "");
                 }
-                if (p_GroupName.Contains(","))
+                if (p_Value.Contains(","))
                 {
-                    p_GroupName = p_GroupName.Replace("\r", "").Replace("\n", "");
+                    p_Value = p_Value.Replace("\r", "").Replace("\n", "");
                 }
             }
             catch (Exception Ex)
             {
                 // A null input throws inside the try block, so null comes back as an empty string.
-                p_GroupName = "";
+                p_Value = "";
             }
-            sFullNameReplaced = p_GroupName;
-            return sFullNameReplaced;
+            return p_Value;
         }
         private void StartConversionToCSV()
         {
@@ -562,9 +560,7 @@ namespace PrinoVex.Migration.Mac
                 p_ContactItem = (RDOContactItem)p_Item.Add(p_oContactFolder.DefaultItemType);
                 p_ContactItem.FullName = RetrieveGroupProperties("OPFGroupCopyDisplayName", p_Element);
                 //Adding members to the Group 
-                XmlNodeList oDistMembers = null;
-
-                oDistMembers = p_Element.Clone().SelectNodes("//OPFGroupCopyMemberList//emailAddress");
+                XmlNodeList oDistMembers = p_Element.Clone().SelectNodes("//OPFGroupCopyMemberList//emailAddress");
 
 
 
@@ -716,9 +712,7 @@ namespace PrinoVex.Migration.Mac
                         #region Vcard Path not Safe Added on August 9Th
                         if (string.IsNullOrEmpty(objContactItem.FullName) == false)
                         {
-                            string strToEvaluate;
-                            strToEvaluate = "";
-                            strToEvaluate = objContactItem.FullName;
+                            string strToEvaluate = objContactItem.FullName;
                             char[] invalidFileChars = Path.GetInvalidFileNameChars();
                             foreach (char ch in invalidFileChars)
                             {
@@ -1384,7 +1378,7 @@ namespace PrinoVex.Migration.Mac
              return sRetrivedProperty;
          }
         /// <summary>
-        /// Not called from the code shown. It processes every entry in m_objFileEntry as calendar
+        /// Nothing calls it. It processes every entry in m_objFileEntry as calendar
         /// XML.
         /// </summary>
         private void CreateCalendars()
@@ -1728,10 +1722,6 @@ namespace PrinoVex.Migration.Mac
                     {
                         sFromContactEmail = sFromContactEmail + oFromContact.Attributes["OPFContactEmailAddressAddress"].Value;
                     }
-                    if (oFromContact.Attributes["OPFContactEmailAddressName"] != null)
-                    {
-                        String sFromContactEmailName = oFromContact.Attributes["OPFContactEmailAddressName"].Value;
-                    }
                 }
                 oMailItem.SenderEmailAddress = sFromContactEmail;
                 // With no separate name stored, the joined sender addresses are used as the sender
@@ -1775,7 +1765,7 @@ namespace PrinoVex.Migration.Mac
 
                 if (mailElement.GetElementsByTagName("OPFMessageCopyGetFlagStatus")[0] != null)
 
-                    oMailItem.FlagStatus = (int)System.Convert.ToInt16(mailElement.GetElementsByTagName("OPFMessageCopyGetFlagStatus")[0].InnerText);
+                    oMailItem.FlagStatus = System.Convert.ToInt16(mailElement.GetElementsByTagName("OPFMessageCopyGetFlagStatus")[0].InnerText);
 
 
                 oMailItem.Sent = true;
@@ -1985,20 +1975,20 @@ namespace PrinoVex.Migration.Mac
                 // Folder paths use backslashes. A single name such as "Contact" gives one level
                 // under RootFolder.
                 strFolderArray = p_strFolderPath.Split('\\');
-                RDOFolder rdoFolder2 = null;
+                RDOFolder rdoSubFolder = null;
 
                 //create the folder structure as in MAC
                 for (int i = 0; i < strFolderArray.Length; i++)
                 {
-                    string strFolderName = strFolderArray[i].ToString();
+                    string strFolderName = strFolderArray[i];
                     
                     sFolderPathToCheck = sFolderPathToCheck + "\\" + strFolderName;
-                    rdoFolder2 = getFolderInstance(rdoAddedFolder, strFolderName, sFolderPathToCheck);
+                    rdoSubFolder = getFolderInstance(rdoAddedFolder, strFolderName, sFolderPathToCheck);
                     // A missing level is created with the given folder type. Each created level
                     // becomes the parent of the next one.
-                    if (rdoFolder2 == null)
-                        rdoFolder2 = rdoAddedFolder.Folders.Add(strFolderName, p_iFolderType);
-                    rdoAddedFolder = rdoFolder2;
+                    if (rdoSubFolder == null)
+                        rdoSubFolder = rdoAddedFolder.Folders.Add(strFolderName, p_iFolderType);
+                    rdoAddedFolder = rdoSubFolder;
                 }
             }
             catch (Exception e)
@@ -2127,10 +2117,9 @@ namespace PrinoVex.Migration.Mac
                             createdTempFile = new FileStream(filePath, System.IO.FileMode.Create);
                             
 
-                            long read, bytesToRead, offsetValue;
+                            long read, offsetValue;
                             read = 8192;
                             offsetValue = attachFileEntry.Header.StartOffset;
-                            bytesToRead = 0;
                             long fileSize = attachFileEntry.Header.EndOffset - attachFileEntry.Header.StartOffset;
                             // Bytes are copied in blocks of at most 8192. Example: 20000 bytes are
                             // copied as 8192, 8192 and 3616. A span of zero or less writes an
@@ -2148,7 +2137,6 @@ namespace PrinoVex.Migration.Mac
                                 // checked.
                                 zipFile.Read(buffer, 0, (int)read);
                                 createdTempFile.Write(buffer, 0, (int)read);
-                                bytesToRead += read;
                                 fileSize = fileSize - read;
                                 if (fileSize <= read)
                                 {
@@ -2195,11 +2183,11 @@ namespace PrinoVex.Migration.Mac
         {
             // The index pairs the mail with its file name, both stored together by
             // getMailAttachments.
-            RDOMail m_objMail = (RDOMail)attachObject.MailObjects[i];
-            RDOAttachments objAttachments = m_objMail.Attachments;
+            RDOMail objMail = (RDOMail)attachObject.MailObjects[i];
+            RDOAttachments objAttachments = objMail.Attachments;
             // The position is Count + 1, so each new attachment is placed after the existing ones.
             objAttachments.Add(filePath, o_constantsRdo.olByValue, objAttachments.Count + 1, attachObject.FileNames[i]);
-            m_objMail.Save();
+            objMail.Save();
         }
 
         #region readZipFileEntry Code
