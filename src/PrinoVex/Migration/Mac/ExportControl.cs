@@ -167,7 +167,6 @@ namespace PrinoVex.Migration.Mac
                     // exist, so an earlier run's folder is never reused.
                     for (int iForIdx = 1; ; iForIdx++)
                     {
-                        sFolderName = null;
                         sFolderName = MessageClass.strFolderName + '(' + iForIdx + ')';
                         Application.DoEvents();
                         sPathToSave = System.IO.Path.Combine(m_strPathToSave, sFolderName);

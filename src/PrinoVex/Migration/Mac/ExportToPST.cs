@@ -185,11 +185,9 @@ namespace PrinoVex.Migration.Mac
                 }
                 else if (p_iParentId > 0)
                 {
-                    string strFolderPath = null;
-
                     m_objParentFolder = null;
 
-                    strFolderPath = p_strFolderPath;
+                    string strFolderPath = p_strFolderPath;
 
                     // Only a whole folder name "Trash" is mapped, as at the top level, so
                     // "Inbox\Trash" becomes "Inbox\Deleted Items" and "OldTrash" stays.
@@ -218,41 +216,39 @@ namespace PrinoVex.Migration.Mac
             // and returns the deepest folder reached, even after an error. For "Inbox\Work" it
             // searches "\\\Inbox", then "\\\Inbox\Work". These match FolderPath values
             // "\\Store\Inbox" and "\\Store\Inbox\Work" once the store name is stripped.
-            RDOFolder m_objRootFolder = null;
+            RDOFolder objRootFolder = null;
             string strSubFolderPath = @"\\";
 
             try
             {
-                m_objRootFolder = p_objRootFolder;
+                objRootFolder = p_objRootFolder;
 
 
                 string[] strArr;
-                string strTest;
+                string strFolderName;
 
                 strArr = p_strFolderPath.Split('\\');
 
-                int i = 0;
-
-                for (i = 0; i < strArr.Length; i++)
+                for (int i = 0; i < strArr.Length; i++)
                 {
                     // Reset so that the match from the previous segment is not taken for this one.
                     m_objCurrFolder = null;
 
-                    strTest = strArr[i].ToString();
+                    strFolderName = strArr[i];
 
-                    strSubFolderPath = strSubFolderPath + "\\" + strTest;
+                    strSubFolderPath = strSubFolderPath + "\\" + strFolderName;
 
                     // Searches the whole tree from the original root, so the accumulated path, not
                     // the current parent, decides the match.
-                    getFolderInstance(p_objRootFolder, strTest, strSubFolderPath);
+                    getFolderInstance(p_objRootFolder, strFolderName, strSubFolderPath);
 
 
                     if (m_objCurrFolder == null)
                     {
-                        m_objCurrFolder = m_objRootFolder.Folders.Add(strTest, p_iFolderType);
+                        m_objCurrFolder = objRootFolder.Folders.Add(strFolderName, p_iFolderType);
                     }
 
-                    m_objRootFolder = m_objCurrFolder;
+                    objRootFolder = m_objCurrFolder;
                 }
             }
             catch (Exception e)
@@ -261,7 +257,7 @@ namespace PrinoVex.Migration.Mac
                 MessageClass.m_objLogFile.Error("Stack Strace :: " + e.StackTrace);
             }
 
-            return m_objRootFolder;
+            return objRootFolder;
         }
 
         /// <summary>
@@ -347,7 +343,6 @@ namespace PrinoVex.Migration.Mac
             {
                 for (int i = 1; ; i++)
                 {
-                    strPstName = null;
                     strPstName = p_strPstName + "(" + i + ")";
 
                     if (!File.Exists(Path.Combine(p_strDestPath, strPstName + ".pst")))
@@ -374,8 +369,7 @@ namespace PrinoVex.Migration.Mac
         {
             try
             {
-                // The initial 1 is always replaced below.
-                int siPSTUniCodeFormat = 1;
+                int siPSTUniCodeFormat;
 
                 if (p_bIsUnicode == false)
                 {
